@@ -242,10 +242,13 @@ public class GachaView : View
 
     public void GetGemsFromRoulette(int gems)
     {
+        StartCoroutine(UpdateGems(gems));
     }
 
     private IEnumerator UpdateGems(int gems)
     {
+        GameDataSingleton.GetInstance.TotalGems += gems;
+        totalGems.text = GameDataSingleton.GetInstance.TotalGems.ToString();
         yield return null;
     }
 

@@ -1,0 +1,9 @@
+#region Using Declarations
+
+using UnityEngine;
+
+#endregion
+
+public class ViewInputController : MonoBehaviour
+{
+}
