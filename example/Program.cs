@@ -177,8 +177,8 @@ GameObject Find(Transform transform, string name)
 
 void Look(GameObject gameObject, string indent)
 {
-    var shows = gameObject.GetComponents<Component>().Select(c => c.Describe()).Where(d => d != null).Prepend(gameObject.name);
-    Console.WriteLine(indent + string.Join(": ", shows.Take(2)) + string.Concat(shows.Skip(2).Select(s => ", " + s)) +
+    var shows = gameObject.GetComponents<Component>().Select(c => c.Describe()).Where(d => d != null).ToList();
+    Console.WriteLine(indent + gameObject.name + (shows.Count == 0 ? "" : ": " + string.Join(", ", shows)) +
         (gameObject.activeSelf ? "" : " (inactive)"));
     for (var i = 0; i < gameObject.transform.childCount; i++)
         Look(gameObject.transform.GetChild(i).gameObject, indent + "  ");

@@ -12,19 +12,19 @@ public class GachaTests
         Assert.Equal("costGachaLabel: UILabel \"100\"", run.Line(2, "costGachaLabel"));
         Assert.Contains("[audio] PlayOneShot(giftSound)", run.After(3));
         Assert.Contains("logEventGoogleAnalytics(CoinsBalanceChange, Box-100, 50)", run.After(3));
-        var gems = 10 + GemsGranted(run, 5, "Box");
+        var gems = 10 + GemsGranted(run, 3, 5, "Box");
         Assert.Equal("totalCoins: UILabel \"50\"", run.Line(5, "totalCoins"));
         Assert.Contains("AnimatedAlpha alpha 0", run.Line(5, "button0"));
         Assert.Contains("[ads] ShowIncentivized(Grant-gems)", run.After(6));
-        gems += GemsGranted(run, 7, "BoxAd");
+        gems += GemsGranted(run, 6, 7, "BoxAd");
         Assert.Equal("totalCoins: UILabel \"50\"", run.Line(7, "totalCoins"));
         Assert.Equal($"totalGems: UILabel \"{gems + 30}\"", run.Line(9, "totalGems"));
         Assert.Contains($"TotalCurrency=50\nTotalGems={gems + 30}", run.Prefs);
     }
 
-    private static int GemsGranted(Run run, int look, string source)
+    private static int GemsGranted(Run run, int tap, int look, string source)
     {
-        var value = int.Parse(Regex.Match(run.After(look - 1) + run.After(look - 2), source + @"\+(\d+)").Groups[1].Value);
+        var value = int.Parse(Regex.Match(run.After(tap), source + @"\+(\d+)").Groups[1].Value);
         var sprite = value == 5 ? "gems5" : value == 50 ? "gems50" : "gems15and30";
         Assert.Contains(value, new[] { 5, 15, 30, 50 });
         Assert.Equal($"labelValue: UILabel \"x{value}\"", run.Line(look, "labelValue"));
