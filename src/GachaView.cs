@@ -46,6 +46,11 @@ public class GachaView : View
         NotificationCenter.defaultCenter.addListener(ObtainGemsByAd, NotificationTypes.ongrantgems);
     }
 
+    private void OnDestroy()
+    {
+        NotificationCenter.defaultCenter.removeListener(ObtainGemsByAd, NotificationTypes.ongrantgems);
+    }
+
     protected override void Start()
     {
         base.Start();

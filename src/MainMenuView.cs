@@ -20,6 +20,11 @@ public class MainMenuView : View
         NotificationCenter.defaultCenter.addListener(OnScoreLoadedFromGameCenter, NotificationTypes.onscoreloaded);
     }
 
+    private void OnDestroy()
+    {
+        NotificationCenter.defaultCenter.removeListener(OnScoreLoadedFromGameCenter, NotificationTypes.onscoreloaded);
+    }
+
     public override void OnEnable()
     {
         base.OnEnable();

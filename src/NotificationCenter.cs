@@ -22,6 +22,12 @@ public class NotificationCenter
         listeners[type].Add(listener);
     }
 
+    public void removeListener(Action<Notification> listener, NotificationTypes type)
+    {
+        if (listeners.TryGetValue(type, out var typeListeners))
+            typeListeners.Remove(listener);
+    }
+
     public void postNotification(Notification note)
     {
         if (listeners.TryGetValue(note.type, out var typeListeners))

@@ -46,6 +46,12 @@ public class ScoreView : View
         currentGamesPlayed = 0;
     }
 
+    private void OnDestroy()
+    {
+        NotificationCenter.defaultCenter.removeListener(OnScoreLoadedFromGameCenter, NotificationTypes.onscoreloaded);
+        NotificationCenter.defaultCenter.removeListener(AddCoins, NotificationTypes.ongrantcoins);
+    }
+
     public override void OnDisable()
     {
         base.OnDisable();
