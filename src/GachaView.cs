@@ -263,10 +263,10 @@ public class GachaView : View
             buttonsAnimatedAlpha[i].alpha = alpha;
     }
 
-    private void SetActiveAlphaButtons(bool b)
+    private void SetActiveAlphaButtons(bool active)
     {
         for (var i = 0; i < buttons.Length; i++)
-            buttons[i].enabled = b;
+            buttons[i].enabled = active;
     }
 
     private IEnumerator ButtonAlphaCoroutine()

@@ -200,9 +200,9 @@ public class ScoreView : View
     {
         // Both message arrays are indexed with the same random index, so mediaMessage01 must be at
         // least as long as mediaMessage00.
-        var randomI = Random.Range(0, mediaMessage00.Length);
+        var randomIndex = Random.Range(0, mediaMessage00.Length);
         AlleTro.Bridge.startShareIntent(string.Empty,
-            mediaMessage00[randomI] + GameDataSingleton.GetInstance.LastScore.ToString() + mediaMessage01[randomI]);
+            mediaMessage00[randomIndex] + GameDataSingleton.GetInstance.LastScore.ToString() + mediaMessage01[randomIndex]);
     }
 
     private void OnQuitDialogComplete(bool result)
@@ -218,12 +218,12 @@ public class ScoreView : View
         lastScore.text = GameDataSingleton.GetInstance.LastScore.ToString();
     }
 
-    public void AddCoinsAd(GameObject g)
+    public void AddCoinsAd(GameObject button)
     {
         AlleTro.Bridge.logEventGoogleAnalytics("Ads", "Show Video", "rewarded_coins");
         AdsManagerYomob.GetInstance.ShowIncentivized("Grant-coins");
         // Hides the button that was passed in, so each results screen allows one ad request.
-        g.SetActive(false);
+        button.SetActive(false);
     }
 
     public void AddCoins(Notification note)
